@@ -1,0 +1,11 @@
+using Xamarin.Forms.Xaml;
+
+namespace GALTAVAN.ViewModels
+{
+    public class SuccessPageViewModel : BaseViewModel
+    {
+        public SuccessPageViewModel()
+        {
+        }
+    }
+}
