@@ -6,7 +6,12 @@ namespace GALTAVAN.Models
         Orders,
         Lastprogram,
         Account,
-        Disclaimer
+        Disclaimer,
+        Order,
+        Separator,
+        Commands,
+        Addresses,
+        Conditions
     }
 
     public class HomeMenuItem

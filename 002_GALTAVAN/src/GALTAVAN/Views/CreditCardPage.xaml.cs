@@ -12,6 +12,7 @@ using Xamarin.Forms.Xaml;
 using GALTAVAN.Models;
 using GALTAVAN.Resources;
 using GALTAVAN.ViewModels;
+using Application = Xamarin.Forms.Application;
 
 namespace GALTAVAN.Views
 {
@@ -177,8 +178,8 @@ namespace GALTAVAN.Views
             //Save data
             if (viewModel.RememberMe)
             {
-                await SecureStorage.SetAsync("CardNumber", Crypto.Encrypt(App.ShopCart.CardNumber, "STORAGE_PASSWORD_PLACEHOLDER"));
-                await SecureStorage.SetAsync("CardValidity", Crypto.Encrypt(App.ShopCart.CardValidity, "STORAGE_PASSWORD_PLACEHOLDER"));
+                await SecureStorage.SetAsync("CardNumber", Crypto.Encrypt(App.ShopCart.CardNumber, "CRYPTO_KEY_PLACEHOLDER"));
+                await SecureStorage.SetAsync("CardValidity", Crypto.Encrypt(App.ShopCart.CardValidity, "CRYPTO_KEY_PLACEHOLDER"));
                 await SecureStorage.SetAsync("CardRemember", "true");
             }
             else
@@ -230,7 +231,7 @@ namespace GALTAVAN.Views
             try
             {
                 //Set up Stripe
-                StripeClient stripeClient = new StripeClient(Constants.StripeApiKey);
+                StripeClient stripeClient = new StripeClient(Constants.StripeApiKey, apiBase: Constants.StripeApiBase);
                 PaymentMethodService methodService = new PaymentMethodService(stripeClient);
                 PaymentMethodCreateOptions stripeMethodOptions = new PaymentMethodCreateOptions()
                 {

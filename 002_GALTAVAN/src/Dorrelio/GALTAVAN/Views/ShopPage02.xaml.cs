@@ -51,7 +51,7 @@ namespace GALTAVAN.Views
                     Quantity
                     );
 
-                await Navigation.PushAsync(new ShopPage04());
+                await Navigation.PushAsync(new ShopPage03());
 
                 return true;
             }
@@ -64,7 +64,7 @@ namespace GALTAVAN.Views
         async void NoWineButton_Clicked(object sender, EventArgs e)
         {
             App.ShopCart.SelectWine(null, 0);
-            await Navigation.PushAsync(new ShopPage04());
+            await Navigation.PushAsync(new ShopPage03());
         }
     }
 }

@@ -103,7 +103,7 @@ namespace GALTAVAN.Models
 		string cardNumber;
 		public string CardNumber
 		{
-			get { return Crypto.Decrypt(this.cardNumber,""); }
+			get { return Crypto.Decrypt(this.cardNumber,"CRYPTO_KEY_PLACEHOLDER"); }
 			set { this.cardNumber = Crypto.Encrypt(value,"CRYPTO_KEY_PLACEHOLDER"); }
 
 		}
@@ -115,7 +115,7 @@ namespace GALTAVAN.Models
 		string cardValidity;
 		public string CardValidity
 		{
-			get { return Crypto.Decrypt(this.cardValidity,""); }
+			get { return Crypto.Decrypt(this.cardValidity,"CRYPTO_KEY_PLACEHOLDER"); }
 			set { this.cardValidity = Crypto.Encrypt(value,"CRYPTO_KEY_PLACEHOLDER"); }
 		}
 		public void SetCryptedValidity(string value)
@@ -152,7 +152,7 @@ namespace GALTAVAN.Models
 		string cardCvc;
 		public string CardCvc
 		{
-			get { return Crypto.Decrypt(this.cardCvc,""); }
+			get { return Crypto.Decrypt(this.cardCvc,"CRYPTO_KEY_PLACEHOLDER"); }
 			set { this.cardCvc = Crypto.Encrypt(value,"CRYPTO_KEY_PLACEHOLDER"); }
 
 		}

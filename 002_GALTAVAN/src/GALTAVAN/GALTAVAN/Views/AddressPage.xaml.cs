@@ -89,6 +89,7 @@ namespace GALTAVAN.Views {
             bool isNew = destBook.adr_id == 0;
             var aPage = new AddressEditPage(destBook);
             aPage.OnSaved += (model) => {
+                destBook.adr_id = model.Id;
                 destBook.adr_firstname = model.Firstname;
                 destBook.adr_name = model.Name;
                 destBook.adr_address = model.Address;
