@@ -81,8 +81,15 @@ namespace GALTAVAN.Tests
         public int Number(string text)
         {
             var match = Regex.Match(Screen, @"\[(\d+)\] [a-z*]+ """ + Regex.Escape(text) + @"""");
-            Assert.True(match.Success, $"\"{text}\" is not on the screen:\n{Screen}");
-            return int.Parse(match.Groups[1].Value);
+            if (match.Success)
+                return int.Parse(match.Groups[1].Value);
+            // else the item or tap that holds the text on the lines below it
+            var lines = Screen.Split('\n');
+            int at = Array.FindIndex(lines, l => l.Trim() == text);
+            Assert.True(at >= 0, $"\"{text}\" is not on the screen:\n{Screen}");
+            int indent = lines[at].Length - lines[at].TrimStart().Length;
+            var holder = lines.Take(at).Reverse().Select(l => Regex.Match(l, @"^( *)\[(\d+)\] (item|tap)")).First(m => m.Success && m.Groups[1].Length < indent);
+            return int.Parse(holder.Groups[2].Value);
         }
 
         /// <summary>The number of the first element of this kind (entry, combo, switch, expander, calendar, tap, item) after the line with this text.</summary>
