@@ -56,21 +56,19 @@ namespace Xamarin.Essentials
 
     public struct DisplayInfo
     {
-        public DisplayInfo(double width, double height, double density)
+        public DisplayInfo(double width, double density)
         {
             Width = width;
-            Height = height;
             Density = density;
         }
 
         public double Width { get; }
-        public double Height { get; }
         public double Density { get; }
     }
 
     public static class DeviceDisplay
     {
-        public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2340, 2.75);
+        public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2.75);
     }
 }
 
@@ -137,7 +135,7 @@ namespace Android.Runtime
 namespace Xamarin.Forms.Xaml
 {
     [Flags]
-    public enum XamlCompilationOptions { Skip = 1, Compile = 2 }
+    public enum XamlCompilationOptions { Compile = 2 }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Module | AttributeTargets.Assembly, Inherited = false)]
     public sealed class XamlCompilationAttribute : Attribute

@@ -227,7 +227,7 @@ namespace Xamarin.Forms.PlatformConfiguration
 
 namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
 {
-    public enum UIModalPresentationStyle { FullScreen, FormSheet, Automatic, OverFullScreen, PageSheet }
+    public enum UIModalPresentationStyle { FormSheet }
 
     public static class Page
     {

@@ -19,9 +19,7 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
-        public static void Init(object activity, object bundle = null) => IsInitialized = true;
+        public static void Init(object activity, object bundle = null) { }
     }
 }
 

@@ -22,7 +22,7 @@ namespace Syncfusion.Licensing
 
 namespace Syncfusion.ListView.XForms
 {
-    public enum SelectionMode { None, Single, Multiple, SingleDeselect }
+    public enum SelectionMode { None, Single, Multiple }
 
     public class ItemSelectionChangingEventArgs : EventArgs
     {
@@ -262,7 +262,7 @@ namespace Syncfusion.XForms.Expander
 
 namespace Syncfusion.SfCalendar.XForms
 {
-    public enum BlackoutDatesViewMode { Normal, Stripes }
+    public enum BlackoutDatesViewMode { Stripes }
 
     public class SelectionChangedEventArgs : EventArgs
     {

@@ -135,7 +135,7 @@ namespace Xamarin.Forms
     {
         public static readonly BindableProperty RowProperty = BindableProperty.CreateAttached("Row", typeof(int), typeof(Grid), 0);
 
-        public List<RowDefinition> RowDefinitions { get; set; } = new List<RowDefinition>();
+        public List<RowDefinition> RowDefinitions { get; } = new List<RowDefinition>();
 
         public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty);
 
