@@ -290,11 +290,5 @@ namespace Xamarin.Forms
             base.InsertItem(index, item);
             owner.Adopt(item);
         }
-
-        protected override void SetItem(int index, T item)
-        {
-            base.SetItem(index, item);
-            owner.Adopt(item);
-        }
     }
 }

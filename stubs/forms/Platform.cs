@@ -69,7 +69,7 @@ namespace Xamarin.Forms.Platform
         readonly StringBuilder log = new StringBuilder();
         VisualElement focused;
         string loading;
-        bool warned;
+        bool warned, started;
 
         public ConsolePlatform(Application application)
         {
@@ -78,7 +78,6 @@ namespace Xamarin.Forms.Platform
         }
 
         internal static bool Started => current != null && current.started && current.app == Application.Current;
-        bool started;
 
         /// <summary>True once the app has been left (back on the first page, quit) or has crashed.</summary>
         public bool Exited { get; private set; }
@@ -99,7 +98,7 @@ namespace Xamarin.Forms.Platform
         /// <summary>Starts the app (OnStart, the first page appears) and returns the first screen.</summary>
         public string Start()
         {
-            Run(() =>
+            RunUntilIdle(() =>
             {
                 started = true;
                 app.SendStart();
@@ -111,11 +110,11 @@ namespace Xamarin.Forms.Platform
         /// <summary>Runs one command once the app is idle and returns the screen that follows.</summary>
         public string Send(string command)
         {
-            Run(() => Execute(command.Trim()));
+            RunUntilIdle(() => Execute(command.Trim()));
             return Screen();
         }
 
-        void Run(Action action)
+        void RunUntilIdle(Action action)
         {
             var previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(context);

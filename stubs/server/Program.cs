@@ -244,7 +244,7 @@ namespace GALTAVAN.Server
 
             app.MapPost("/api/Orders", context =>
             {
-                var own = Orders.Where(o => o.CustomerId == Current(context).Id && o.Status == 2).Select(o => o.Order.DeepClone()).ToArray();
+                var own = Orders.Where(o => o.CustomerId == Current(context).Id).Select(o => o.Order.DeepClone()).ToArray();
                 return Ok(new JsonObject { ["Orders"] = new JsonArray(own) }).ExecuteAsync(context);
             });
 

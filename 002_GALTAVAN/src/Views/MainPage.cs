@@ -19,7 +19,7 @@ namespace GALTAVAN.Views
             };
         }
 
-        public async Task NavigateFromMenu(int id)
+        public Task NavigateFromMenu(int id)
         {
             switch ((MenuItemType)id)
             {
@@ -40,6 +40,7 @@ namespace GALTAVAN.Views
                     break;
             }
             IsPresented = false;
+            return Task.CompletedTask;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GALTAVAN.Resources;
@@ -27,7 +28,7 @@ namespace GALTAVAN.Views
             }
         }
 
-        async System.Threading.Tasks.Task Load()
+        async Task Load()
         {
             LabelStatus.GestureRecognizers.Remove(retryGesture);
             LabelStatus.Text = Texts.ShopPage01_Loading;
