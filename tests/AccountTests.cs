@@ -143,9 +143,7 @@ namespace GALTAVAN.Tests
         {
             var email = Accounts.Registered();
             var phone = new Phone();
-            phone.Do("menu");
-            phone.Tap("Mon compte");
-            phone.Login(email);
+            phone.LoginOnAccount(email);
             phone.Quit();
 
             var again = new Phone(phone.Storage);

@@ -76,9 +76,7 @@ namespace GALTAVAN.Tests
         {
             var email = Accounts.Registered();
             var phone = new Phone();
-            phone.Do("menu");
-            phone.Tap("Mon compte");
-            phone.Login(email);
+            phone.LoginOnAccount(email);
             phone.Do("menu");
             phone.Tap("Mes adresses");
             AddAddress(phone, "Hans", 2);

@@ -20,6 +20,15 @@ namespace GALTAVAN.Tests
             return phone;
         }
 
+        /// <summary>From the first page of a restarted app to the card page.</summary>
+        static Phone Restart(Phone before)
+        {
+            before.Quit();
+            var phone = new Phone(before.Storage);
+            phone.ToSummary();
+            return ToCardPage(phone);
+        }
+
         static void TypeCard(Phone phone, string number, string validity, string cvc)
         {
             phone.Type("Numéro de carte", number);
@@ -103,31 +112,22 @@ namespace GALTAVAN.Tests
             phone.Do("tap " + phone.First("switch"));
             phone.Tap("Procéder au paiement");
             phone.Sees("== Commande enregistrée ==");
-            phone.Quit();
 
-            var again = new Phone(phone.Storage);
-            again.ToSummary();
-            again.Tap("Acheter maintenant");
+            var again = Restart(phone);
             again.Sees("= **** **** **** 4242");
             again.Sees("= **/29");
             again.Sees("switch on");
             again.Type("Code de sécurité (CVC/CVV).", "123");
             again.Tap("Procéder au paiement");
             again.Sees("== Commande enregistrée ==");
-            again.Quit();
 
-            var third = new Phone(phone.Storage);
-            third.ToSummary();
-            third.Tap("Acheter maintenant");
+            var third = Restart(again);
             TypeCard(third, "4242424242424242", "1229", "123");
             third.Do("tap " + third.First("switch"));
             third.Sees("switch off");
             third.Tap("Procéder au paiement");
-            third.Quit();
 
-            var fourth = new Phone(phone.Storage);
-            fourth.ToSummary();
-            fourth.Tap("Acheter maintenant");
+            var fourth = Restart(third);
             fourth.Sees("entry \"1234 1234 1234 1234\" =   (focus)");
             fourth.Sees("switch off");
         }

@@ -154,6 +154,15 @@ namespace GALTAVAN.Tests
             Tap("Se connecter");
         }
 
+        /// <summary>Logs in on "Mon compte", opened from the menu.</summary>
+        public void LoginOnAccount(string email)
+        {
+            Do("menu");
+            Tap("Mon compte");
+            Login(email);
+            Sees(email);
+        }
+
         /// <summary>Fills the register sheet; each field can be left out by passing null.</summary>
         public void FillRegister(string email, string password = "Secret-123", string confirm = "Secret-123", string firstname = "Jean",
             string phone = "+41 79 123 45 67", bool accept = true)

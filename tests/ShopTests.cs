@@ -104,9 +104,7 @@ namespace GALTAVAN.Tests
             phone.Tap("Mon compte");
             phone.Sees("== Votre compte ==");
 
-            phone.Type("Nom d'utilisateur ou adresse e-mail", Accounts.Registered());
-            phone.Type("Mot de passe", "Secret-123");
-            phone.Tap("Se connecter");
+            phone.Login(Accounts.Registered());
             phone.Do("menu");
             phone.Tap("Mes commandes");
             phone.Sees("== Vos commandes ==");
