@@ -361,6 +361,8 @@ namespace Xamarin.Forms.Platform
             return sb.ToString();
         }
 
+        static string LabelText(Label label) => OneLine(label.FormattedText?.ToString() ?? label.Text);
+
         static string OneLine(string text) => string.Join(" ", (text ?? "").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));
 
         string Number(object target)
@@ -381,10 +383,10 @@ namespace Xamarin.Forms.Platform
             switch (element)
             {
                 case Label label when label.GestureRecognizers.Count > 0:
-                    sb.AppendLine($"{indent}{Number(label)}tap \"{OneLine(label.FormattedText?.ToString() ?? label.Text)}\"");
+                    sb.AppendLine($"{indent}{Number(label)}tap \"{LabelText(label)}\"");
                     return;
                 case Label label:
-                    var text = OneLine(label.FormattedText?.ToString() ?? label.Text);
+                    var text = LabelText(label);
                     if (text.Length > 0)
                         sb.AppendLine(indent + text);
                     return;
@@ -438,7 +440,7 @@ namespace Xamarin.Forms.Platform
                     {
                         if (row.All(c => c is Label label && label.GestureRecognizers.Count == 0))
                         {
-                            var texts = row.Where(c => c.IsVisible).Select(c => OneLine(((Label)c).FormattedText?.ToString() ?? ((Label)c).Text)).Where(t => t.Length > 0);
+                            var texts = row.Where(c => c.IsVisible).Select(c => LabelText((Label)c)).Where(t => t.Length > 0);
                             if (texts.Any())
                                 sb.AppendLine(indent + string.Join("  ", texts));
                         }
