@@ -63,7 +63,7 @@ namespace GALTAVAN.Tests
             cart.CardValidity = "7/29";
             Assert.Equal(0, cart.CardValidityMonth);
 
-            var stored = Crypto.Encrypt("4242 4242 4242 4242", "CRYPTO_KEY_PLACEHOLDER");
+            var stored = Crypto.Encrypt("4242 4242 4242 4242", cart.CryptoKey);
             Assert.DoesNotContain("4242", stored);
             cart.SetCryptedNumber(stored);
             Assert.Equal("4242 4242 4242 4242", cart.CardNumber);

@@ -88,6 +88,12 @@ namespace GALTAVAN.Tests
             again.Do("menu");
             again.Tap("Mes adresses");
             again.Sees("Hans Meier");
+
+            TestServer.Use(TestServer.Closed());
+            AddAddress(again, "Anna", 2);
+            again.Answer("ok", "Un problème est survenu");
+            again.Misses(".. Modifier cette adresse");
+            TestServer.Use(TestServer.Url);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
 using Xunit;
 
 namespace GALTAVAN.Tests
@@ -101,7 +103,7 @@ namespace GALTAVAN.Tests
         }
 
         [Fact]
-        public void Remembered_card_comes_back_after_a_restart_and_pays_with_the_code_alone()
+        public async Task Remembered_card_comes_back_after_a_restart_and_pays_with_the_code_alone()
         {
             var email = Accounts.Registered();
             var phone = new Phone();
@@ -112,6 +114,9 @@ namespace GALTAVAN.Tests
             phone.Do("tap " + phone.First("switch"));
             phone.Tap("Procéder au paiement");
             phone.Sees("== Commande enregistrée ==");
+            // kept under this device's own key, from its secure storage
+            var key = await SecureStorage.GetAsync("CryptoKey");
+            Assert.Equal("4242 4242 4242 4242", Crypto.Decrypt(await SecureStorage.GetAsync("CardNumber"), key));
 
             var again = Restart(phone);
             again.Sees("= **** **** **** 4242");
@@ -130,6 +135,12 @@ namespace GALTAVAN.Tests
             var fourth = Restart(third);
             fourth.Sees("entry \"1234 1234 1234 1234\" =   (focus)");
             fourth.Sees("switch off");
+
+            // a card kept before the device had its key is left out, not misread
+            SecureStorage.Remove("CryptoKey");
+            await SecureStorage.SetAsync("CardNumber", Crypto.Encrypt("4242 4242 4242 4242", "CRYPTO_KEY_PLACEHOLDER"));
+            var fifth = Restart(fourth);
+            fifth.Sees("entry \"1234 1234 1234 1234\" =   (focus)");
         }
     }
 }

@@ -26,6 +26,16 @@ namespace GALTAVAN
 
         protected override async void OnStart()
         {
+            string key = await SecureStorage.GetAsync("CryptoKey");
+            if (String.IsNullOrEmpty(key))
+            {
+                await SecureStorage.SetAsync("CryptoKey", ShopCart.CryptoKey);
+                // card data kept before under another key can't be read with this one
+                SecureStorage.Remove("CardNumber");
+                SecureStorage.Remove("CardValidity");
+            }
+            else
+                ShopCart.CryptoKey = key;
             ShopCart.SetCryptedNumber(await SecureStorage.GetAsync("CardNumber"));
             ShopCart.SetCryptedValidity(await SecureStorage.GetAsync("CardValidity"));
             string member = await SecureStorage.GetAsync("CardRemember");

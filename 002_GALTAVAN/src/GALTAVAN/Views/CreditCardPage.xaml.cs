@@ -178,8 +178,8 @@ namespace GALTAVAN.Views
             //Save data
             if (viewModel.RememberMe)
             {
-                await SecureStorage.SetAsync("CardNumber", Crypto.Encrypt(App.ShopCart.CardNumber, "CRYPTO_KEY_PLACEHOLDER"));
-                await SecureStorage.SetAsync("CardValidity", Crypto.Encrypt(App.ShopCart.CardValidity, "CRYPTO_KEY_PLACEHOLDER"));
+                await SecureStorage.SetAsync("CardNumber", Crypto.Encrypt(App.ShopCart.CardNumber, App.ShopCart.CryptoKey));
+                await SecureStorage.SetAsync("CardValidity", Crypto.Encrypt(App.ShopCart.CardValidity, App.ShopCart.CryptoKey));
                 await SecureStorage.SetAsync("CardRemember", "true");
             }
             else

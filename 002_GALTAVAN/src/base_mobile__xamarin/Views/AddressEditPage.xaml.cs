@@ -121,6 +121,7 @@ namespace GALTAVAN.Views
             }
             catch
             {
+                UserDialogs.Instance.HideLoading();
                 await DisplayAlert(Texts.Common_DlgTitleError, Texts.AddressPage_ErrorDeleting, Texts.Common_OK);
                 return;
             }

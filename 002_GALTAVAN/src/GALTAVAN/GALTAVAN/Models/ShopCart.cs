@@ -100,11 +100,14 @@ namespace GALTAVAN.Models
 
 		public string CustomMessage { get; set; } = string.Empty;
 
+		// the card data's key: this device's own, kept in its secure storage (App.OnStart)
+		public string CryptoKey { get; set; } = Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32));
+
 		string cardNumber;
 		public string CardNumber
 		{
-			get { return Crypto.Decrypt(this.cardNumber,"CRYPTO_KEY_PLACEHOLDER"); }
-			set { this.cardNumber = Crypto.Encrypt(value,"CRYPTO_KEY_PLACEHOLDER"); }
+			get { return Crypto.Decrypt(this.cardNumber,this.CryptoKey); }
+			set { this.cardNumber = Crypto.Encrypt(value,this.CryptoKey); }
 
 		}
 		public void SetCryptedNumber(string value)
@@ -115,8 +118,8 @@ namespace GALTAVAN.Models
 		string cardValidity;
 		public string CardValidity
 		{
-			get { return Crypto.Decrypt(this.cardValidity,"CRYPTO_KEY_PLACEHOLDER"); }
-			set { this.cardValidity = Crypto.Encrypt(value,"CRYPTO_KEY_PLACEHOLDER"); }
+			get { return Crypto.Decrypt(this.cardValidity,this.CryptoKey); }
+			set { this.cardValidity = Crypto.Encrypt(value,this.CryptoKey); }
 		}
 		public void SetCryptedValidity(string value)
 		{
@@ -152,8 +155,8 @@ namespace GALTAVAN.Models
 		string cardCvc;
 		public string CardCvc
 		{
-			get { return Crypto.Decrypt(this.cardCvc,"CRYPTO_KEY_PLACEHOLDER"); }
-			set { this.cardCvc = Crypto.Encrypt(value,"CRYPTO_KEY_PLACEHOLDER"); }
+			get { return Crypto.Decrypt(this.cardCvc,this.CryptoKey); }
+			set { this.cardCvc = Crypto.Encrypt(value,this.CryptoKey); }
 
 		}
 		public void SetCryptedCvc(string value)
