@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 port=${GALTAVAN_PORT:-5080}
-for project in stubs/server 001_GALTAVAN/src/GALTAVAN/GALTAVAN.Droid; do
+for project in stubs/server GALTAVAN.Droid; do
     dotnet build "$project" -nologo -v q > /tmp/galtavan-build.log || { cat /tmp/galtavan-build.log; exit 1; }
 done
 if ! (exec 3<> "/dev/tcp/127.0.0.1/$port") 2> /dev/null; then
@@ -14,4 +14,4 @@ if ! (exec 3<> "/dev/tcp/127.0.0.1/$port") 2> /dev/null; then
     until (exec 3<> "/dev/tcp/127.0.0.1/$port") 2> /dev/null; do sleep 0.3; done
 fi
 GALTAVAN_SERVER="http://127.0.0.1:$port" GALTAVAN_STRIPE="http://127.0.0.1:$port" \
-    dotnet 001_GALTAVAN/src/GALTAVAN/GALTAVAN.Droid/bin/Debug/net10.0/GALTAVAN.Droid.dll
+    dotnet GALTAVAN.Droid/bin/Debug/net10.0/GALTAVAN.Droid.dll
