@@ -92,7 +92,7 @@ namespace GALTAVAN.Views
                 if (!valid)
                     await DisplayAlert(Texts.Common_DlgTitleError, Texts.CreditCard_ErrorInvalidCard, Texts.Common_OK);
 
-                App.ShopCart.CardNumber = valid ? (App.ShopCart.CardNumber = EntryCard.Text) : String.Empty;
+                App.ShopCart.CardNumber = valid ? EntryCard.Text : String.Empty;
             }
 
             EntryCard.Text = ObfuscateNumber(App.ShopCart.CardNumber);
