@@ -72,7 +72,6 @@ namespace GALTAVAN.Views
 
 			// Try to modify billing address
 			UserDialogs.Instance.ShowLoading(GALTAVAN.Resources.Texts.ModifyBillingPage_UpdateAddress);
-			int error = 0;
 			try
 			{
 				// Prepare http content for server
@@ -102,10 +101,6 @@ namespace GALTAVAN.Views
 			}
 			// The modify process seems to have filed
 			catch
-			{
-				error = 1;
-			}
-			if(error == 1)
 			{
 				UserDialogs.Instance.HideLoading();
 				await DisplayAlert(GALTAVAN.Resources.Texts.Common_DlgTitleError, GALTAVAN.Resources.Texts.ModifyBillingPage_ErrorUpdating, GALTAVAN.Resources.Texts.Common_OK);
