@@ -275,14 +275,12 @@ namespace GALTAVAN.Models
 
 		public async Task<bool> SaveCookie()
 		{
-			var cks = (from cookie in App.ShopCart.Cookies.GetCookies(new System.Uri(Constants.ServerUri ?? "")).Cast<Cookie>()
-								 select cookie).ToList();
-			foreach (var cookie in cks)
+			foreach (Cookie cookie in App.ShopCart.Cookies.GetCookies(new System.Uri(Constants.ServerUri ?? "")))
 			{
 				try {
 					if(cookie.Name == ".AspNet.ApplicationCookie") {
 						string sCookie = JsonConvert.SerializeObject(cookie);
-						if(this.CookieExpires != null && cookie.Expires == (DateTime)this.CookieExpires)
+						if(this.CookieExpires != null && cookie.Expires == this.CookieExpires)
 						    return true;
 
 						this.CookieExpires = cookie.Expires;
@@ -339,7 +337,6 @@ namespace GALTAVAN.Models
 
 			// recuperer les produits
 			try {
-				// recuperer les produits
 				var content = new StringContent(string.Empty, Encoding.UTF8, "application/json");
 				var resp = await this.HttpClient.PostAsync(Constants.ApiUri + "/Lists", content);
 				if(resp.IsSuccessStatusCode) {
