@@ -91,7 +91,7 @@ namespace GALTAVAN.Tests
 
             TestServer.Use(TestServer.Closed());
             AddAddress(again, "Anna", 2);
-            again.Answer("ok", "Un problème est survenu");
+            again.Answer("ok", "Une erreur est survenue sur le serveur");
             again.Misses(".. Modifier cette adresse");
             TestServer.Use(TestServer.Url);
         }

@@ -91,7 +91,7 @@ namespace GALTAVAN.Tests
             phone.Sees("entry \"MM/AA\" = \n");
             phone.Type("Validité", "1399");
             phone.Answer("ok", "La date de validité inscrite n'est pas valide");
-            phone.Type("Validité", DateTime.Now.AddMonths(2).ToString("MMyy"));
+            phone.Type("Validité", DateTime.Now.ToString("MMyy"));
             phone.Sees("= **/");
 
             phone.Type("Code de sécurité (CVC/CVV).", "12");

@@ -49,6 +49,8 @@ namespace GALTAVAN.Tests
         public void Shop_flow_fills_the_order_summary()
         {
             var phone = new Phone();
+            App.ShopCart.ShopWines[0].Id = 40000;
+            App.ShopCart.ShopCigars[0].Id = 40001;
             phone.ToWines();
             phone.Tap("Je propose trois vin");
             phone.Sees("== Votre cigare ==");
@@ -139,6 +141,10 @@ namespace GALTAVAN.Tests
             phone.Do($"date {calendar} {weekday:yyyy-MM-dd}");
             phone.Sees(weekday.ToString("dd.MM.yyyy"));
             phone.Misses("calendar");
+
+            phone.Tap("Jean Muller");
+            phone.Tap("Utiliser l'adresse de facturation");
+            phone.Sees(weekday.ToString("dd.MM.yyyy"));
         }
     }
 }

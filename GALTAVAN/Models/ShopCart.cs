@@ -313,6 +313,7 @@ namespace GALTAVAN.Models
 					UseCookies = true,
 					CookieContainer = Cookies
 				};
+				this.HttpClient?.Dispose();
 				this.HttpClient = new HttpClient(httpClientHandler);
 				this.HttpClient.Timeout = TimeSpan.FromSeconds(20);
 				// verifier si cookie et getcustomer
@@ -370,6 +371,7 @@ namespace GALTAVAN.Models
 				UseCookies = true,
 				CookieContainer = Cookies
 			};
+			this.HttpClient?.Dispose();
 			this.HttpClient = new HttpClient(httpClientHandler);
 			this.HttpClient.Timeout = TimeSpan.FromSeconds(20);
 		}

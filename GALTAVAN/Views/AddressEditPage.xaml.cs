@@ -122,7 +122,7 @@ namespace GALTAVAN.Views
             catch
             {
                 UserDialogs.Instance.HideLoading();
-                await DisplayAlert(Texts.Common_DlgTitleError, Texts.AddressPage_ErrorDeleting, Texts.Common_OK);
+                await DisplayAlert(Texts.Common_DlgTitleError, Texts.Common_ErrorServer, Texts.Common_OK);
                 return;
             }
 

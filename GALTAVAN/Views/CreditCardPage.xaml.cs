@@ -110,8 +110,8 @@ namespace GALTAVAN.Views
                 {
                     int year = validatedDate.Year;
                     int month = validatedDate.Month;
-                    int day = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(year, month));
-                    if (new DateTime(year, month, day).AddDays(-1) < DateTime.Now)
+                    int day = DateTime.DaysInMonth(year, month);
+                    if (new DateTime(year, month, day) < DateTime.Today)
                         valid = false;
                 }
 

@@ -44,7 +44,7 @@ namespace GALTAVAN.Views
 
             try
             {
-                int WineId = Convert.ToInt16(WineIdStr);
+                int WineId = Convert.ToInt32(WineIdStr);
 
                 App.ShopCart.SelectWine(
                     viewModel.ShopWines.Single(sw => sw.Id == WineId), 

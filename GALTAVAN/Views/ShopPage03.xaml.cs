@@ -51,7 +51,7 @@ namespace GALTAVAN.Views
             }
             try
             {
-                int CigarId = Convert.ToInt16(CigarIdStr);
+                int CigarId = Convert.ToInt32(CigarIdStr);
                 App.ShopCart.SelectCigar(viewModel.ShopCigars.Single(sw => sw.Id == CigarId), Quantity);
 
                 await Navigation.PushAsync(new ShopPage04());

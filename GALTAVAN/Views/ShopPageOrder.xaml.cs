@@ -123,6 +123,7 @@ namespace GALTAVAN.Views
             if (e.DateAdded.Count > 0)
             {
                 viewModel.DeliveryDate = e.DateAdded[0];
+                App.ShopCart.DeliveryDate = viewModel.DeliveryDate;
                 calendarExpander.IsExpanded = false;
             }
         }
